@@ -39,6 +39,7 @@ public class DimensionController : MonoBehaviour
     public void Switch()
     {
         inOtherWorld = !inOtherWorld;
+        dual.SwitchScene();
         // Destroyed entries stay in the lists and compare equal to null, so they are skipped
         // rather than removed.
         foreach (GameObject obs in obstacles)

@@ -38,8 +38,8 @@ public class TileDimension : MonoBehaviour
     }
 
     /// <summary>
-    /// Alternates on every call: with toggleTile true the children are shown, then the flag flips
-    /// so the next call hides them.
+    /// Alternates on every call: with toggleTile true the children are hidden, then the flag flips
+    /// so the next call shows them.
     /// </summary>
     public void SwitchTileDimension()
     {
@@ -47,14 +47,14 @@ public class TileDimension : MonoBehaviour
         {
             for (int i = 0; i < this.transform.childCount; i++)
             {
-                gameObject.transform.GetChild(i).gameObject.SetActive(true);
+                gameObject.transform.GetChild(i).gameObject.SetActive(false);
             }
         }
         else
         {
             for (int i = 0; i < this.transform.childCount; i++)
             {
-                gameObject.transform.GetChild(i).gameObject.SetActive(false);
+                gameObject.transform.GetChild(i).gameObject.SetActive(true);
             }
         }
         toggleTile = !toggleTile;

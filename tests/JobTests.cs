@@ -32,8 +32,33 @@ public class JobTests
 
     private static string Shown(string name)
     {
-        Transform parent = GameObject.Find(name).transform;
+        return Shown(GameObject.Find(name).transform);
+    }
+
+    private static string Shown(Transform parent)
+    {
         return string.Join(" ", Enumerable.Range(0, parent.childCount).Select(i => parent.GetChild(i).gameObject.activeSelf));
+    }
+
+    // The world, the scenery groups, and the obstacles and tile groups of the newest piece.
+    private static string World()
+    {
+        string world = GameObject.Find("Manager").GetComponent<DimensionController>().GetGameStateWorld()
+            + " | sky " + Shown("SkyScenery") + " | ground " + Shown("GroundScenery");
+        Transform piece = GameObject.FindGameObjectsWithTag("Tile").OrderBy(t => t.transform.position.z).Last().transform;
+        for (int i = 0; i < piece.childCount; i++)
+        {
+            Transform part = piece.GetChild(i);
+            if (part.GetComponent<Obstacle>() != null)
+            {
+                world += " | obstacle " + part.GetComponent<BoxCollider>().enabled + " " + Shown(part);
+            }
+            else if (part.GetComponent<TileDimension>() != null)
+            {
+                world += " | " + part.name + " " + Shown(part);
+            }
+        }
+        return world;
     }
 
     [Fact]
@@ -122,6 +147,31 @@ public class JobTests
         Assert.Equal("Tile@480 Tile@600 Tile@720 EndTile@840 Tile@900", Track());
         Host.Run("wait 31");
         Assert.Equal("Tile@1140 Tile@1260 Tile@1380 EndTile@1500 Tile@1560", Track());
+    }
+
+    [Fact]
+    public void SpaceFlipsTheWorldAndBack()
+    {
+        Play();
+        Host.Run("wait 1");
+        string ground = "False | sky False False | ground True True | obstacle True True False | obstacle False True False"
+            + " | GroundGroup True True | DeathGroup False False";
+        Assert.Equal(ground, World());
+        Host.Run("press space");
+        Assert.Equal("True | sky True True | ground False False | obstacle False False True | obstacle True False True"
+            + " | GroundGroup False False | DeathGroup True True", World());
+        Host.Run("press space");
+        Assert.Equal(ground, World());
+    }
+
+    [Fact]
+    public void PieceLaidInTheOtherWorldStartsInItsState()
+    {
+        Play();
+        Host.Run("press space");
+        Host.Run("wait 18.5");
+        Assert.EndsWith("Tile@720", Track());
+        Assert.EndsWith("GroundGroup False False | DeathGroup True True", World());
     }
 
     [Fact]
