@@ -131,7 +131,7 @@ namespace UnityEngine
 
         private static bool Overlap(BoxCollider a, BoxCollider b)
         {
-            Vector3 gap = a.transform.position + a.center - b.transform.position - b.center;
+            Vector3 gap = a.transform.position - b.transform.position;
             Vector3 reach = (a.size + b.size) * 0.5f;
             return Math.Abs(gap.x) < reach.x && Math.Abs(gap.y) < reach.y && Math.Abs(gap.z) < reach.z;
         }

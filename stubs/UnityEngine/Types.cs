@@ -109,7 +109,7 @@ namespace UnityEngine
 
     public class AsyncOperation
     {
-        public bool isDone { get; internal set; }
+        public bool isDone { get; }
     }
 
     public static class Application
