@@ -21,10 +21,10 @@ public class Menu : MonoBehaviour
         {
             canvasMenuChildren.transform.GetChild(i).gameObject.SetActive(false);
         }
-        GameObject canvasCreditChidlren = GameObject.Find("CanvasCredit");
-        for (int i = 0; i < canvasCreditChidlren.transform.childCount; i++)
+        GameObject canvasCreditChildren = GameObject.Find("CanvasCredit");
+        for (int i = 0; i < canvasCreditChildren.transform.childCount; i++)
         {
-            canvasCreditChidlren.transform.GetChild(i).gameObject.SetActive(true);
+            canvasCreditChildren.transform.GetChild(i).gameObject.SetActive(true);
         }
 
     }
@@ -32,10 +32,10 @@ public class Menu : MonoBehaviour
     public void ShowMenu()
     {
         // The canvas roots stay enabled so Find keeps locating them after every toggle.
-        GameObject cavasCreditChildren = GameObject.Find("CanvasCredit");
-        for (int i = 0; i < cavasCreditChildren.transform.childCount; i++)
+        GameObject canvasCreditChildren = GameObject.Find("CanvasCredit");
+        for (int i = 0; i < canvasCreditChildren.transform.childCount; i++)
         {
-            cavasCreditChildren.transform.GetChild(i).gameObject.SetActive(false);
+            canvasCreditChildren.transform.GetChild(i).gameObject.SetActive(false);
         }
         GameObject canvasMenuChildren = GameObject.Find("CanvasMenu");
         for (int i = 0; i < canvasMenuChildren.transform.childCount; i++)
