@@ -47,11 +47,9 @@ public class DualSceneLoader : MonoBehaviour
         if (once)
         {
             once = false;
-            GameObject[] groundObstacles = GameObject.FindGameObjectsWithTag("Ground");
-            groundList.AddRange(groundObstacles);
+            groundList.AddRange(GameObject.FindGameObjectsWithTag("Ground"));
 
-            GameObject[] skyObstacles = GameObject.FindGameObjectsWithTag("Sky");
-            skyList.AddRange(skyObstacles);
+            skyList.AddRange(GameObject.FindGameObjectsWithTag("Sky"));
 
             foreach (GameObject sky in skyList)
             {
