@@ -19,7 +19,6 @@ public class DimensionController : MonoBehaviour
         inOtherWorld = false;
         tilesDimension = new List<GameObject>();
         dual = transform.GetComponent<DualSceneLoader>();
-        GameObject[] allObstacles = GameObject.FindGameObjectsWithTag("Obstacle");
         obstacles = new List<GameObject>();
     }
     void Start()
