@@ -105,7 +105,7 @@ public static class Scenes
 
     private static void Obstacle(GameObject piece, float x, bool inDeathWorld)
     {
-        GameObject obstacle = Make("Obstacle", piece.transform, x, 50, "Obstacle");
+        GameObject obstacle = Make("Obstacle", piece.transform, x, 50);
         Box(obstacle, 2, 2);
         Set(obstacle.AddComponent<Obstacle>(), "inDeathWorld", inDeathWorld);
         Make("Sky", obstacle.transform);
